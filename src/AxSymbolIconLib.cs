@@ -243,7 +243,33 @@ namespace AxSymbolIconLib
 
     public delegate void __NodeListBox_OnErrorEventHandler(object sender, __NodeListBox_OnErrorEvent e);
 
+    public class __NodeListBox_OnErrorEvent
+    {
+        public string errSource;
+        public int errNumber;
+        public string errMessage;
+        public __NodeListBox_OnErrorEvent(string errSource, int errNumber, string errMessage)
+        {
+            this.errSource = errSource;
+            this.errNumber = errNumber;
+            this.errMessage = errMessage;
+        }
+    }
+
     public delegate void __SymbolTreeBox_OnErrorEventHandler(object sender, __SymbolTreeBox_OnErrorEvent e);
+
+    public class __SymbolTreeBox_OnErrorEvent
+    {
+        public string errSource;
+        public int errNumber;
+        public string errMessage;
+        public __SymbolTreeBox_OnErrorEvent(string errSource, int errNumber, string errMessage)
+        {
+            this.errSource = errSource;
+            this.errNumber = errNumber;
+            this.errMessage = errMessage;
+        }
+    }
     
     /// <summary>
     /// With no class interface, COM sees only the event interface this class implements.
